@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// HandleException matches the Application.logMessageReceived signature, but nothing here registers
-/// it.
+/// Prints a line whenever an exception is logged, through Application.logMessageReceived.
 /// </summary>
 public class exceptionHandler : MonoBehaviour  {
 
 	void Awake () {
+		Application.logMessageReceived += HandleException;
 	}
 	
 	void HandleException (string condition, string stackTrace, LogType type) {
