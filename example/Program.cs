@@ -5,27 +5,63 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The start: does the engine's part. It builds the menu scene and a level scene as the game's
-/// scenes would, plays frames, and presses the buttons.
+/// scenes would, plays frames, and presses the buttons. The tests build their scenes with it too.
 /// </summary>
 public static class Program {
 
-	static T Add<T> (string name, float x = 0, float y = 0) where T : Component, new() {
+	public static T Add<T> (string name, float x = 0) where T : Component, new() {
 		GameObject gameObject = new GameObject (name);
-		gameObject.transform.position = new Vector3 (x, y, 0);
+		gameObject.transform.position = new Vector3 (x, 0, 0);
 		return gameObject.AddComponent<T> ();
 	}
 
-	static GameObject Hidden (string name) {
+	public static GameObject Hidden (string name) {
 		GameObject gameObject = new GameObject (name);
 		gameObject.SetActive (false);
 		return gameObject;
 	}
 
-	static Renderer Building<T> (string name, float x) where T : Component, new() {
+	/// <summary>
+	/// A building with its own see-through material and the given culling script.
+	/// </summary>
+	public static Renderer Building<T> (string name, float x) where T : Component, new() {
 		Renderer renderer = Add<Renderer> (name, x);
 		renderer.sharedMaterial = new Material (Shader.Find ("Legacy Shaders/Transparent/Diffuse"));
 		renderer.gameObject.AddComponent<T> ();
 		return renderer;
+	}
+
+	/// <summary>
+	/// The skyscraper collapse as a level holds it: two towers, their dust and a sound.
+	/// </summary>
+	public static collapseSkyscrapers Collapse () {
+		collapseSkyscrapers collapse = Add<collapseSkyscrapers> ("Collapse");
+		collapse.skyscraper1 = new GameObject ("Tower1");
+		collapse.skyscraper2 = new GameObject ("Tower2");
+		collapse.particle1 = Hidden ("CollapseDust1");
+		collapse.particle2 = Hidden ("CollapseDust2");
+		collapse.asorc = Add<AudioSource> ("CollapseSound");
+		return collapse;
+	}
+
+	/// <summary>
+	/// The building explosion as a level holds it: five fires, a sound, four walls and a fire truck.
+	/// </summary>
+	public static explodeBuild Explosion () {
+		explodeBuild explode = Add<explodeBuild> ("Explosion");
+		explode.particle1 = Hidden ("Fire1");
+		explode.particle2 = Hidden ("Fire2");
+		explode.particle3 = Hidden ("Fire3");
+		explode.particle4 = Hidden ("Fire4");
+		explode.particle5 = Hidden ("Fire5");
+		explode.asorc = Add<AudioSource> ("ExplosionSound");
+		explode.render1 = Add<Renderer> ("Wall1");
+		explode.render2 = Add<Renderer> ("Wall2");
+		explode.render3 = Add<Renderer> ("Wall3");
+		explode.render4 = Add<Renderer> ("Wall4");
+		explode.firetruck = Hidden ("FireTruck");
+		explode.destroyedMat = new Material (Shader.Find ("Destroyed"));
+		return explode;
 	}
 
 	static void Say (string line) {
@@ -102,25 +138,8 @@ public static class Program {
 		MoveObject car = Add<MoveObject> ("Car", -50);
 		instantFinder finder = Add<instantFinder> ("InstantFinder");
 
-		collapseSkyscrapers collapse = Add<collapseSkyscrapers> ("Collapse");
-		collapse.skyscraper1 = new GameObject ("Tower1");
-		collapse.skyscraper2 = new GameObject ("Tower2");
-		collapse.particle1 = Hidden ("CollapseDust1");
-		collapse.particle2 = Hidden ("CollapseDust2");
-		collapse.asorc = Add<AudioSource> ("CollapseSound");
-		explodeBuild explode = Add<explodeBuild> ("Explosion");
-		explode.particle1 = Hidden ("Fire1");
-		explode.particle2 = Hidden ("Fire2");
-		explode.particle3 = Hidden ("Fire3");
-		explode.particle4 = Hidden ("Fire4");
-		explode.particle5 = Hidden ("Fire5");
-		explode.asorc = Add<AudioSource> ("ExplosionSound");
-		explode.render1 = Add<Renderer> ("Wall1");
-		explode.render2 = Add<Renderer> ("Wall2");
-		explode.render3 = Add<Renderer> ("Wall3");
-		explode.render4 = Add<Renderer> ("Wall4");
-		explode.firetruck = Hidden ("FireTruck");
-		explode.destroyedMat = new Material (Shader.Find ("Destroyed"));
+		collapseSkyscrapers collapse = Collapse ();
+		explodeBuild explode = Explosion ();
 
 		Engine.Play (0.5f);
 		Say ("race hint shown: " + dialog.raceDialog.activeSelf + ", fading house alpha: " + farFade.material.color.a);
@@ -142,6 +161,6 @@ public static class Program {
 		finder.StartFind ();
 		finder.StartFind_Buildings_Alpha ();
 		finder.StartFind_Cars ();
-		Say ("world shifted by -50: house " + house.transform.position + ", tram " + tram.transform.position + ", far fading house " + farFade.transform.position + ", car " + car.transform.position);
+		Say ("world shifted by -50, x now: house " + house.transform.position.x + ", tram " + tram.transform.position.x + ", far fading house " + farFade.transform.position.x + ", car " + car.transform.position.x);
 	}
 }

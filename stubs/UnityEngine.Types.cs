@@ -23,21 +23,10 @@ namespace UnityEngine {
 		public static Vector3 operator * (Vector3 a, float d) {
 			return new Vector3 (a.x * d, a.y * d, a.z * d);
 		}
-
-		public override string ToString () {
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Color {
 		public float r, g, b, a;
-
-		public Color (float r, float g, float b, float a) {
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
 	}
 
 	public static class Mathf {
@@ -124,7 +113,7 @@ namespace UnityEngine {
 
 	public class Material : Object {
 		public Shader shader;
-		public Color color = new Color (1, 1, 1, 1);
+		public Color color = new Color { r = 1, g = 1, b = 1, a = 1 };
 
 		public Material (Shader shader) {
 			this.shader = shader;

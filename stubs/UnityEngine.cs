@@ -44,8 +44,6 @@ namespace UnityEngine {
 			Engine.objects.Add (this);
 		}
 
-		public GameObject gameObject { get { return this; } }
-
 		public void SetActive (bool value) {
 			activeSelf = value;
 		}
@@ -157,10 +155,10 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Plays frames of a thirtieth of a second until that much game time has passed.
+		/// Plays that many seconds of game time in frames of a thirtieth of a second.
 		/// </summary>
 		public static void Play (float seconds) {
-			for (float played = 0; played < seconds - 0.001f; played += 1 / 30f) {
+			for (int played = 0; played < Math.Round (seconds * 30); played++) {
 				Frame (1 / 30f);
 			}
 		}
