@@ -129,7 +129,7 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		public Material sharedMaterial;
 
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+		public Material material { get { return sharedMaterial; } }
 	}
 
 	public class AudioSource : Component {

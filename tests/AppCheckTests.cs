@@ -15,7 +15,7 @@ public class AppCheckTests : Play {
 	public AppCheckTests () {
 		Engine.LoadScene ("A_MainMap", 0);
 		analytics = Add<GoogleAnalyticsV4> ("GoogleAnalyticsV4");
-		button = Hidden ("Hidden");
+		button = Hidden ("RemoveAds_Button");
 		AndroidJavaObject.installedPackages.Clear ();
 	}
 
