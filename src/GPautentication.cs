@@ -50,8 +50,8 @@ public class GPautentication : MonoBehaviour {
 
 					// Attempt in the background.
 					Social.localUser.Authenticate((bool success) => {
-						// The outcome is not checked here, so a failed silent sign-in leaves
-						// GPGS_OK set.
+						// The outcome is not checked here: a failed silent sign-in leaves GPGS_OK
+						// set, and the buttons sign in interactively while not signed in.
 						mWaitingForAuth = false;
 					});
 				}
@@ -72,9 +72,9 @@ public class GPautentication : MonoBehaviour {
 	public void LeaderboardsButton () {
 		StartCoroutine (StartActivityIndicator ()); 
 
-		// With no earlier sign-in recorded, an interactive sign-in runs first, then everything is
-		// synced and the leaderboard opens.
-		if (!PlayerPrefs.HasKey ("GPGS_OK")) {
+		// With no earlier sign-in recorded, or when the silent one failed, an interactive sign-in
+		// runs first, then everything is synced and the leaderboard opens.
+		if (!PlayerPrefs.HasKey ("GPGS_OK") || !Social.localUser.authenticated) {
 			
 			// Returning here leaves the spinner running, because it was started above.
 			if (mWaitingForAuth) {
@@ -86,7 +86,7 @@ public class GPautentication : MonoBehaviour {
 				Social.localUser.Authenticate((bool success) => {
 					if (success) {
 						mWaitingForAuth = false;
-						// GPGS_OK makes later menu visits sign in silently and skip this path.
+						// GPGS_OK makes later menu visits sign in silently and, once signed in, skip this path.
 						PlayerPrefs.SetString("GPGS_OK", "Authenticated");
 						LeaderboardsUpdate();
 						AchievementsUpdate();
@@ -124,7 +124,7 @@ public class GPautentication : MonoBehaviour {
 	public void AchievementsButton () {
 		StartCoroutine (StartActivityIndicator ()); 
 
-		if (!PlayerPrefs.HasKey ("GPGS_OK")) {
+		if (!PlayerPrefs.HasKey ("GPGS_OK") || !Social.localUser.authenticated) {
 
 			if (mWaitingForAuth) {
 				return;

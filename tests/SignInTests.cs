@@ -97,6 +97,18 @@ public class SignInTests : Play {
 	}
 
 	[Fact]
+	public void ButtonsSignInAfterFailedSilentSignIn () {
+		PlayerPrefs.SetString ("GPGS_OK", "Authenticated");
+		platform.cancelSignIn = true;
+		StartMenu ();
+		platform.cancelSignIn = false;
+		signIn.SendMessage ("AchievementsButton");
+
+		Assert.True (platform.authenticated);
+		Assert.Equal (2, platform.progress.Count);
+	}
+
+	[Fact]
 	public void SignOutEndsSilentSignIn () {
 		PlayerPrefs.SetString ("GPGS_OK", "Authenticated");
 		StartMenu ();
