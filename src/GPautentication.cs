@@ -248,11 +248,11 @@ public class GPautentication : MonoBehaviour {
 
 	public void UpdateLeaderboardsEndDemoLevel () {
 		if (Social.localUser.authenticated) {
-			float destoyed = PlayerPrefs.GetFloat ("bestDestroyedCars");
-			int distanceToUnlock = (int)destoyed; 
+			float destroyedCars = PlayerPrefs.GetFloat ("bestDestroyedCars");
+			int scoreToUnlock = (int)destroyedCars; 
 
 			// publish score to leaderboard:
-			Social.ReportScore(distanceToUnlock, "LEADERBOARD_ID_DESTROYED_CARS", (bool success) => {
+			Social.ReportScore(scoreToUnlock, "LEADERBOARD_ID_DESTROYED_CARS", (bool success) => {
 			});
 		}
 	}
